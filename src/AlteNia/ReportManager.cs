@@ -139,7 +139,7 @@ namespace AlteNia
                         break;
                     default:
                         ErrorManager.ErrorBox(LocaleManager.LoadString("OutputTypeNoSet"));
-                        break;
+                        return false;
                 }
                 
 
