@@ -106,7 +106,7 @@ namespace Tests
         {
             File.WriteAllText(Temp + "Plain.repx", "<XtraReportsLayoutSerializer ControlType=\"DevExpress.XtraReports.UI.XtraReport, DevExpress\" />");
             TraceText.GetStringBuilder().Clear();
-            Assert.False(PrintPart(outputType, target, partId, withMeasures, template == null || template == "" ? template : Temp + template));
+            Assert.False(PrintPart(outputType, target, partId, withMeasures, string.IsNullOrEmpty(template) ? template : Temp + template));
             Assert.Contains(message, TraceText.ToString());
         }
     }
