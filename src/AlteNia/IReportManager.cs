@@ -31,7 +31,7 @@ namespace AlteNia
     public interface IReportManager
     {                
         /// <summary>
-        /// Print part summary reportName.
+        /// Print part summary report.
         /// </summary>
         /// <param name="PartId">Part family identification number.</param>
         /// <param name="CPIndex">Control program identification number.</param>

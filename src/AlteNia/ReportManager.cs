@@ -18,7 +18,7 @@ namespace AlteNia
     public class ReportManager : IReportManager
     {
         /// <summary>
-        /// Print part summary reportName.
+        /// Print part summary report.
         /// </summary>
         /// <param name="PartId">Part family identification number.</param>
         /// <param name="CPIndex">Control program identification number.</param>
